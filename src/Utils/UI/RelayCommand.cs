@@ -15,10 +15,10 @@ namespace Utils.UI
             this._execute = execute;
         }
 
-        public RelayCommand(Action execute, Func<bool> canExecute)
+        public RelayCommand(Action execute, Func<bool> canexecute)
         {
             this._execute = execute;
-            this._canExecute = canExecute;
+            this._canExecute = canexecute;
         }
 
         public void ExecuteCommand(object arg1, object arg2, object arg3)

@@ -26,7 +26,7 @@ namespace Utils.Platform.Android
 
         public bool IsPermissionGranted(string permission)
         {
-            return Plugin.Call<bool>("IsPermissionGranted");
+            return Plugin.Call<bool>("IsPermissionGranted", permission);
         }
     }
 }

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using Utils.Core;
+using Utils.Net;
+
+namespace RALLARIO
+{
+    /// <summary>
+    /// Card models: where they are on the device and on the content server, and their download.
+    /// </summary>
+    public class WebHelper
+    {
+        public static WebHelper Instance { get; } = new WebHelper();
+
+        /// <summary>
+        /// Whether the card's model file is on the device; url is its resource on the server.
+        /// </summary>
+        public bool ExistModel(string name, out string url)
+        {
+            url = "Models/" + name + ".model";
+            return File.Exists(FileHelper.PersistentDataPath(url, false));
+        }
+
+        /// <summary>
+        /// Downloads the model when missing or newer on the server, else completes at once; true on success.
+        /// </summary>
+        public void CheckDownloadModel(bool exists, string url, Action<bool> onCompleted, Action<float> onProgress)
+        {
+            FTPClient ftp = FTPClient.instance;
+            if (!ftp.connected)
+            {
+                ftp.Connect(Globals.Server, Globals.User, Globals.Password, (bool connected) =>
+                {
+                    if (connected)
+                        CheckDownloadModel(exists, url, onCompleted, onProgress);
+                    else
+                        onCompleted(false);
+                });
+                return;
+            }
+            string path = FileHelper.PersistentDataPath(url, false);
+            ftp.LastModified(url, (DateTime modified) =>
+            {
+                if (exists && File.GetLastWriteTime(path) >= modified)
+                {
+                    onCompleted(true);
+                    return;
+                }
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                ftp.Download(url, path, onCompleted, onProgress);
+            });
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Utils.Media.Internal
+{
+    public interface IGallery
+    {
+        void OpenFromGallery();
+
+        void SaveToGallery(Texture2D picture, string withName);
+    }
+}
