@@ -27,6 +27,7 @@ namespace RALLARIO
         // PHOTO...
         private string _photoFile;
         private bool _mailing;
+        private bool _saving;
 
         void Awake()
         {
@@ -56,10 +57,12 @@ namespace RALLARIO
         }
 
         /// <summary>
-        /// Shows the photo; a gallery save that brings none leaves the shown one.
+        /// Shows the photo; a gallery save that brings none leaves the shown one (DOWNLOAD's save
+        /// is over: the layer is pushed again right after).
         /// </summary>
         public void SetPhoto(Texture2D photo)
         {
+            _saving = false;
             if (photo != null)
                 _viewModel.photo = photo;
         }
@@ -73,6 +76,7 @@ namespace RALLARIO
                     onReset();
                     break;
                 case EButtonType.DOWNLOAD:
+                    _saving = true;
                     SingletonInstance<GalleryAndroid>.instance.SaveToGallery((Texture2D)_viewModel.photo, System.IO.Path.GetFileName(_photoFile));
                     break;
                 case EButtonType.MAIL:
@@ -88,13 +92,14 @@ namespace RALLARIO
         }
 
         /// <summary>
-        /// Reset always; the rest once the photo is in the gallery, and mail once per answer.
+        /// Reset and download not while DOWNLOAD's save runs (its end pushes this layer again); the
+        /// rest once the photo is in the gallery, and mail once per answer.
         /// </summary>
         public bool CanClick(EButtonType type)
         {
             if (type == EButtonType.RESET)
-                return true;
-            return _photoFile != null && _viewModel.photo != null && !(type == EButtonType.MAIL && _mailing);
+                return !_saving;
+            return _photoFile != null && _viewModel.photo != null && !(type == EButtonType.DOWNLOAD && _saving) && !(type == EButtonType.MAIL && _mailing);
         }
 
         void OnSaveCompleted(string path)

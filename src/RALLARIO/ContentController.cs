@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -44,10 +45,19 @@ namespace RALLARIO
             FetchNext();
         }
 
+        /// <summary>
+        /// Shows "Loading" for a frame, then loads the home scene.
+        /// </summary>
         public void LoadHome()
         {
             _viewModel.loadingLevel = true;
             _viewModel.loadingFile = string.Empty;
+            StartCoroutine(LoadNextFrame());
+        }
+
+        private IEnumerator LoadNextFrame()
+        {
+            yield return null;
             Application.LoadLevel("Home_new");
         }
 

@@ -41,6 +41,12 @@ namespace RALLARIO
             string path = FileHelper.PersistentDataPath(url, false);
             ftp.LastModified(url, (DateTime modified) =>
             {
+                // No date: the server lacks the model; a failed download would answer off the main thread.
+                if (modified == DateTime.MinValue)
+                {
+                    onCompleted(exists);
+                    return;
+                }
                 if (exists && File.GetLastWriteTime(path) >= modified)
                 {
                     onCompleted(true);

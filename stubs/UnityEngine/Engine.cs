@@ -219,7 +219,12 @@ namespace UnityEngine
         {
             foreach (var go in Subtree(root).ToList())
             {
-                if (go.activeSelf)
+                var t = go.transform;
+                while (t.gameObject != root && t.gameObject.activeSelf)
+                {
+                    t = t.parent;
+                }
+                if (t.gameObject == root)
                 {
                     foreach (var b in go._components.OfType<Behaviour>().ToList())
                     {

@@ -1,0 +1,92 @@
+using RALLARIO;
+using UnityEngine;
+using Utils;
+using Utils.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// BindingManager as the view models use it: Format, the IConvert fallback, and commands.
+    /// </summary>
+    public class BindingTests
+    {
+        /// <summary>
+        /// LoaderViewModel's steps reach the slider's maxValue and wholeNumbers through Format.
+        /// </summary>
+        [Fact]
+        public void LoaderPropertiesReachControlsThroughFormat()
+        {
+            Host.NewDevice("Loader");
+            var model = Host.Find<LoaderViewModel>("Loader");
+            var slider = Host.Find<UUISlider>("SliderLoading");
+            var text = Host.Find<UUIText>("TextLoading");
+            model.steps = 3;
+            Assert.Equal(3f, slider.maxValue);
+            Assert.True(slider.wholeNumbers);
+            model.steps = 0;
+            Assert.Equal(1f, slider.maxValue);
+            Assert.False(slider.wholeNumbers);
+            model.loadingFile = "Trivia.xml";
+            Assert.Equal("Downloading data: Trivia.xml", text.text);
+        }
+
+        /// <summary>
+        /// A value of another type than the control's property goes through that type's IConvert,
+        /// also after Format; other members' changes are ignored.
+        /// </summary>
+        [Fact]
+        public void OtherTypesGoThroughConverters()
+        {
+            Host.NewDevice("Loader");
+            var model = Host.Find<LoaderViewModel>("Loader");
+            var slider = Host.Find<UUISlider>("SliderLoading");
+            var dialog = Host.Find<UUIText>("TextDialog");
+            slider.maxValue = 10;
+            BindingManager.BindControl(slider, "value", model, "steps");
+            BindingManager.BindControl(dialog, "text", model, "loadingBarEnabled");
+            BindingManager.BindControl(slider, "wholeNumbers", model, "steps").Format += (s, e) => e.Value = (int)e.Value - 1;
+            model.steps = 2;
+            Assert.Equal(2f, slider.value);
+            Assert.True(slider.wholeNumbers);
+            model.loadingBarEnabled = false;
+            Assert.Equal("False", dialog.text);
+            dialog.text = "";
+            model.steps = 1;
+            Assert.False(slider.wholeNumbers);
+            Assert.Empty(dialog.text);
+        }
+
+        /// <summary>
+        /// The scan button follows scanEnabled, and its command runs only while CanScan allows it:
+        /// a second tap during a capture saves nothing.
+        /// </summary>
+        [Fact]
+        public void ScanRunsOnlyWhenCanScan()
+        {
+            Host.NewDevice("AR");
+            new GameObject("UtilsListener").AddComponent<UtilsListener>();
+            var handler = Host.Find<NavHandler>("AR");
+            Assert.True(Host.RunUntil(() => handler.current != null && handler.current.name == "ScanView"));
+            var scan = Host.Find<UUIButton>("ButtonScan");
+            Assert.False(scan.Press());
+            Host.Find<ARScanViewModel>("ScanView").scanEnabled = true;
+            int saves = 0;
+            System.Action<string> saved = p => saves++;
+            UtilsListener.onSaveGalleryCompleted += saved;
+            try
+            {
+                Assert.True(scan.Press());
+                Engine.Frame(0.1f);
+                Assert.True(scan.Press());
+                Assert.True(Host.RunUntil(() => handler.current.name == "SocialView"));
+                Host.Run(1.5f);
+                Assert.Equal(1, saves);
+            }
+            finally
+            {
+                UtilsListener.onSaveGalleryCompleted -= saved;
+            }
+        }
+    }
+}
