@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// BindingManager as the view models use it: Format, the IConvert fallback, and commands.
+    /// BindingManager as the view models use it: Format and the IConvert fallback (commands: SocialTests).
     /// </summary>
     public class BindingTests
     {
@@ -55,38 +55,6 @@ namespace Tests
             model.steps = 1;
             Assert.False(slider.wholeNumbers);
             Assert.Empty(dialog.text);
-        }
-
-        /// <summary>
-        /// The scan button follows scanEnabled, and its command runs only while CanScan allows it:
-        /// a second tap during a capture saves nothing.
-        /// </summary>
-        [Fact]
-        public void ScanRunsOnlyWhenCanScan()
-        {
-            Host.NewDevice("AR");
-            new GameObject("UtilsListener").AddComponent<UtilsListener>();
-            var handler = Host.Find<NavHandler>("AR");
-            Assert.True(Host.RunUntil(() => handler.current != null && handler.current.name == "ScanView"));
-            var scan = Host.Find<UUIButton>("ButtonScan");
-            Assert.False(scan.Press());
-            Host.Find<ARScanViewModel>("ScanView").scanEnabled = true;
-            int saves = 0;
-            System.Action<string> saved = p => saves++;
-            UtilsListener.onSaveGalleryCompleted += saved;
-            try
-            {
-                Assert.True(scan.Press());
-                Engine.Frame(0.1f);
-                Assert.True(scan.Press());
-                Assert.True(Host.RunUntil(() => handler.current.name == "SocialView"));
-                Host.Run(1.5f);
-                Assert.Equal(1, saves);
-            }
-            finally
-            {
-                UtilsListener.onSaveGalleryCompleted -= saved;
-            }
         }
     }
 }

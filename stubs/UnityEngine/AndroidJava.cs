@@ -8,7 +8,7 @@ namespace UnityEngine
     /// <summary>
     /// A Java object: calls run its methods by name.
     /// </summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         protected Type _type;
         protected object _instance;
@@ -32,10 +32,6 @@ namespace UnityEngine
         public T CallStatic<T>(string methodName, params object[] args)
         {
             return Wrap<T>(Invoke(methodName, args));
-        }
-
-        public void Dispose()
-        {
         }
 
         object Invoke(string methodName, object[] args)

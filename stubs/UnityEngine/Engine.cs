@@ -23,7 +23,7 @@ namespace UnityEngine
         const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         public static float time { get; private set; }
-        public static int frameCount { get; private set; }
+        static int _frameCount;
         public static string sceneName { get; private set; }
         public static bool quitRequested { get; internal set; }
         internal static KeyCode _keyDown;
@@ -97,7 +97,7 @@ namespace UnityEngine
         /// </summary>
         public static void Frame(float deltaTime)
         {
-            frameCount++;
+            _frameCount++;
             time += deltaTime;
             _keyDown = _keyPressed;
             _keyPressed = KeyCode.None;
@@ -161,7 +161,7 @@ namespace UnityEngine
             foreach (var c in running)
             {
                 bool ready = c._wait is WaitForEndOfFrame ? endOfFrame
-                    : !endOfFrame && c._frame < frameCount && (c._wait is not Coroutine other || other._done) && time >= c._resumeAt;
+                    : !endOfFrame && c._frame < _frameCount && (c._wait is not Coroutine other || other._done) && time >= c._resumeAt;
                 if (ready)
                 {
                     Resume(c);
@@ -190,7 +190,7 @@ namespace UnityEngine
                 wait = c._owner.StartCoroutine(nested);
             }
             c._wait = wait;
-            c._frame = frameCount;
+            c._frame = _frameCount;
             c._resumeAt = wait is WaitForSeconds seconds ? time + seconds._seconds : 0;
         }
 

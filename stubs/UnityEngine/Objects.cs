@@ -52,11 +52,6 @@ namespace UnityEngine
             }
             go._keepOnLoad = true;
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     /// <summary>
@@ -220,13 +215,12 @@ namespace UnityEngine
     /// <summary>
     /// Position in the hierarchy: parent, children and scale.
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform _parent;
         internal readonly List<Transform> _children = new List<Transform>();
 
         public Vector3 localScale { get; set; } = Vector3.one;
-        public int childCount { get { return _children.Count; } }
 
         public Transform parent
         {
@@ -242,16 +236,6 @@ namespace UnityEngine
                     Engine.Activate(gameObject, !before);
                 }
             }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return _children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return _children.ToList().GetEnumerator();
         }
     }
 

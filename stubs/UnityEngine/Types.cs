@@ -185,15 +185,12 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays named animation states; the last one played is kept for the host to read.
+    /// Plays named animation states; nothing moves on a blank screen.
     /// </summary>
     public class Animator : Behaviour
     {
-        public string playing { get; private set; }
-
         public void Play(string stateName)
         {
-            playing = stateName;
         }
     }
 

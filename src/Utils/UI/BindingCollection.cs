@@ -9,9 +9,6 @@ namespace Utils.UI
     {
         public BindingCollection(IBindable owner)
         {
-            Owner = owner;
         }
-
-        public IBindable Owner { get; private set; }
     }
 }
