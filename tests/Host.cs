@@ -83,6 +83,20 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The AR scene with the start-up content on the device, once its scan layer is up.
+        /// </summary>
+        public static Utils.NavHandler OpenScan(string language = "en")
+        {
+            NewDevice("AR");
+            CopyContent("Tracking/Tarjetas.xml", "Tracking/Tarjetas.dat", "Trivia.xml");
+            Utils.Culture.LocalizationManager.instance.language = language;
+            var nav = Find<Utils.NavHandler>("AR");
+            Xunit.Assert.True(RunUntil(() => nav.current != null && nav.current.name == "ScanView"));
+            Engine.Frame(0.1f);
+            return nav;
+        }
+
         static string FindRoot()
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);

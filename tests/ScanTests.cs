@@ -24,7 +24,7 @@ namespace Tests
         {
             using (var server = new FtpServer())
             {
-                OpenScan("en");
+                Host.OpenScan("en");
                 var card = Card("Tarjeta3");
                 var scan = Host.Find<UUIButton>("ButtonScan");
                 var spinner = Host.Find<UUIImage>("Spinner");
@@ -66,7 +66,7 @@ namespace Tests
         {
             using (var server = new FtpServer())
             {
-                OpenScan("en");
+                Host.OpenScan("en");
                 string three = Path.Combine(Application.persistentDataPath, "Models/Tarjeta3.model");
                 string seven = Path.Combine(Application.persistentDataPath, "Models/Tarjeta7.model");
                 Directory.CreateDirectory(Path.GetDirectoryName(three));
@@ -97,7 +97,7 @@ namespace Tests
         [Fact]
         public void OfflineDialogThenEscapeQuitsAtRoot()
         {
-            var nav = OpenScan("es");
+            var nav = Host.OpenScan("es");
             var card = Card("Tarjeta3");
             Application.internetReachability = NetworkReachability.NotReachable;
 
@@ -117,20 +117,6 @@ namespace Tests
             Engine.Press(KeyCode.Escape);
             Engine.Frame(0.1f);
             Assert.True(Engine.quitRequested);
-        }
-
-        /// <summary>
-        /// The AR scene with the start-up content on the device, once its scan layer is up.
-        /// </summary>
-        static NavHandler OpenScan(string language)
-        {
-            Host.NewDevice("AR");
-            Host.CopyContent("Tracking/Tarjetas.xml", "Tracking/Tarjetas.dat", "Trivia.xml");
-            LocalizationManager.instance.language = language;
-            var nav = Host.Find<NavHandler>("AR");
-            Assert.True(Host.RunUntil(() => nav.current != null && nav.current.name == "ScanView"));
-            Engine.Frame(0.1f);
-            return nav;
         }
 
         static ImageTargetBehaviour Card(string name)

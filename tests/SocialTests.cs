@@ -24,13 +24,11 @@ namespace Tests
         [Fact]
         public void CaptureIsSharedKeptAndReset()
         {
-            string device = Host.NewDevice("AR");
-            Host.CopyContent("Tracking/Tarjetas.xml", "Tracking/Tarjetas.dat", "Trivia.xml", "Models/Tarjeta3.model");
+            var nav = Host.OpenScan();
+            string device = Application.persistentDataPath;
+            Host.CopyContent("Models/Tarjeta3.model");
             Application.internetReachability = NetworkReachability.NotReachable;
             _ = UtilsListener.instance;
-            var nav = Host.Find<NavHandler>("AR");
-            Assert.True(Host.RunUntil(() => nav.current != null && nav.current.name == "ScanView"));
-            Engine.Frame(0.1f);
             var scan = Host.Find<UUIButton>("ButtonScan");
             var social = Host.Find<ARSocialController>("SocialView");
             Host.Find<ImageTargetBehaviour>("IT_Tarjeta3").CurrentStatus = TrackableBehaviour.Status.TRACKED;

@@ -19,12 +19,7 @@ namespace Tests
         [Fact]
         public void AnswerIsMarkedLockedThenScanReturns()
         {
-            Host.NewDevice("AR");
-            Host.CopyContent("Tracking/Tarjetas.xml", "Tracking/Tarjetas.dat", "Trivia.xml");
-            Utils.Culture.LocalizationManager.instance.language = "es";
-            var nav = Host.Find<NavHandler>("AR");
-            Assert.True(Host.RunUntil(() => nav.current != null && nav.current.name == "ScanView"));
-            Engine.Frame(0.1f);
+            var nav = Host.OpenScan("es");
             var card = Host.Find<ImageTargetBehaviour>("IT_Tarjeta30");
             var model = Host.Find<ARTriviaViewModel>("TriviaView");
             var a = Host.Find<ARTriviaButton>("ButtonA");
