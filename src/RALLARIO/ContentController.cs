@@ -1,10 +1,8 @@
-using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Utils.Core;
-using Utils.Net;
 
 namespace RALLARIO
 {
@@ -69,18 +67,8 @@ namespace RALLARIO
                 return;
             }
             string file = _files[_done];
-            string path = FileHelper.PersistentDataPath(file, false);
             _viewModel.loadingFile = Path.GetFileName(file);
-            FTPClient.instance.LastModified(file, (DateTime modified) =>
-            {
-                if (File.Exists(path) && File.GetLastWriteTime(path) >= modified)
-                {
-                    OnFetched(true);
-                    return;
-                }
-                Directory.CreateDirectory(Path.GetDirectoryName(path));
-                FTPClient.instance.Download(file, path, OnFetched);
-            });
+            WebHelper.Instance.CheckDownloadModel(File.Exists(FileHelper.PersistentDataPath(file, false)), file, OnFetched, null);
         }
 
         private void OnFetched(bool success)

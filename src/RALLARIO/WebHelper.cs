@@ -22,7 +22,8 @@ namespace RALLARIO
         }
 
         /// <summary>
-        /// Downloads the model when missing or newer on the server, else completes at once; true on success.
+        /// Downloads a resource (a model, or the start-up content) into persistentDataPath when missing
+        /// or newer on the server, else completes at once; true on success.
         /// </summary>
         public void CheckDownloadModel(bool exists, string url, Action<bool> onCompleted, Action<float> onProgress)
         {
