@@ -20,7 +20,7 @@ namespace Example
     /// </summary>
     public static class Program
     {
-        const string Help = "commands: tap NAME | type NAME TEXT | found CARD | lost CARD | escape | wait SECONDS | offline | online | refuse PERMISSION | show | quit";
+        const string Help = "commands: tap NAME | type NAME TEXT | found CARD | lost CARD | escape | pause | wait SECONDS | offline | online | refuse PERMISSION | show | quit";
 
         public static void Main(string[] args)
         {
@@ -56,6 +56,8 @@ namespace Example
                 Engine.Frame((float)(now - last));
                 last = now;
             }
+            // As the engine does at quit: every object is destroyed, so its scripts get OnDisable and OnDestroy.
+            Engine.Reset();
         }
 
         /// <summary>
@@ -88,6 +90,11 @@ namespace Example
                         break;
                     case "escape":
                         Engine.Press(KeyCode.Escape);
+                        break;
+                    case "pause":
+                        Action<bool> pause = paused => Array.ForEach(Object.FindObjectsOfType<GameObject>(), go => go.SendMessage("OnApplicationPause", paused));
+                        pause(true);
+                        Engine.Post(() => pause(false));
                         break;
                     case "wait":
                         return Engine.time + float.Parse(name, System.Globalization.CultureInfo.InvariantCulture);
