@@ -46,14 +46,19 @@ namespace Tests
             BindingManager.BindControl(slider, "value", model, "steps");
             BindingManager.BindControl(dialog, "text", model, "loadingBarEnabled");
             BindingManager.BindControl(slider, "wholeNumbers", model, "steps").Format += (s, e) => e.Value = (int)e.Value - 1;
+            BindingManager.BindControl(slider, "maxValue", model, "steps").Format += (s, e) => e.Value = (int)e.Value * 2.5;
+            BindingManager.BindControl(slider, "interactable", model, "steps").Format += (s, e) => e.Value = (int)e.Value - 1.0;
             model.steps = 2;
             Assert.Equal(2f, slider.value);
             Assert.True(slider.wholeNumbers);
+            Assert.Equal(5f, slider.maxValue);
+            Assert.True(slider.interactable);
             model.loadingBarEnabled = false;
             Assert.Equal("False", dialog.text);
             dialog.text = "";
             model.steps = 1;
             Assert.False(slider.wholeNumbers);
+            Assert.False(slider.interactable);
             Assert.Empty(dialog.text);
         }
     }

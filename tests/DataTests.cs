@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Utils.Data;
 using Xunit;
@@ -13,7 +14,7 @@ namespace Tests
     {
         /// <summary>
         /// Reads by name, writes back only on commit, a new document replaces the old one, and a
-        /// missing file fails leaving the open one.
+        /// missing or malformed file fails leaving the open one.
         /// </summary>
         [Fact]
         public void XmlOpenReadWriteAndCommit()
@@ -33,13 +34,18 @@ namespace Tests
             Assert.Equal("Blue", xml.GetValue("en"));
             Assert.False(xml.Open(first + "x"));
             Assert.Equal("7", xml.GetAttribute("card", "id"));
+            File.WriteAllText(first + "x", "<cards><card id=\"8\">");
+            Assert.False(xml.Open(first + "x"));
+            xml.SetValue("en", "Navy", true);
+            Assert.Matches("id=\"7\">\\s*<en>Navy", File.ReadAllText(second));
             Assert.True(xml.Open(first));
             Assert.Equal("Green", xml.GetValue("en"));
             Assert.Equal("4", xml.GetAttribute("id", xml.GetChildNode("card")));
         }
 
         /// <summary>
-        /// Numbers parse only from text; a missing or mistyped entry gives the default.
+        /// Numbers parse only from text, with a dot in any culture; a missing or mistyped entry
+        /// gives the default.
         /// </summary>
         [Fact]
         public void HashtableReads()
@@ -48,7 +54,19 @@ namespace Tests
             Assert.Equal(12, table.ParseInt("count"));
             Assert.Equal(0, table.ParseInt("boxed"));
             Assert.False(table.TryParseInt("missing", out int value));
-            Assert.Equal(0.5f, table.ParseFloat("ratio"));
+            var culture = CultureInfo.CurrentCulture;
+            var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                Assert.Equal(0.5f, table.ParseFloat("ratio"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Null(table.ParseString("boxed"));
             Assert.Single(table.ParseList<int>("ids"));
             Assert.Null(table.ParseList<object>("ids"));

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using RALLARIO;
 using Utils.Net;
@@ -14,7 +16,8 @@ namespace Tests
     {
         /// <summary>
         /// Connect, LastModified and Download answer on the main thread (ThreadManager.Update); a
-        /// missing file has no date and downloads nothing; a refused login is not connected.
+        /// missing file has no date and downloads nothing; a refused login or an unreachable server
+        /// is not connected, and the latter gives no date.
         /// </summary>
         [Fact]
         public void RequestsAnswerOnMainThread()
@@ -35,11 +38,11 @@ namespace Tests
                 ftp.LastModified("Trivia.xml", d => { modified = d; answered(); });
                 ftp.Download("Trivia.xml", Path.Combine(device, "Trivia.xml"), ok => { done = ok; answered(); });
                 ftp.LastModified("Missing.xml", d => none = d);
-                ftp.Download("Missing.xml", Path.Combine(device, "Missing.xml"), ok => missing = ok);
+                ftp.Download("Missing.xml", Path.Combine(device, "Missing.xml"), ok => { missing = ok; answered(); });
                 Assert.True(Host.RunUntil(() => modified != null && done != null && none != null && missing != null));
                 Assert.Equal(when, modified.Value.ToUniversalTime());
                 Assert.True(done);
-                Assert.Equal(3, onMain);
+                Assert.Equal(4, onMain);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(server.Folder, "Trivia.xml")), File.ReadAllBytes(Path.Combine(device, "Trivia.xml")));
                 Assert.Equal(DateTime.MinValue, none);
                 Assert.False(missing);
@@ -48,6 +51,18 @@ namespace Tests
                 ftp.Connect(Globals.Server, Globals.User, "wrong", c => connected = c);
                 Assert.True(Host.RunUntil(() => connected != null));
                 Assert.False(connected);
+
+                var closed = new TcpListener(IPAddress.Loopback, 0);
+                closed.Start();
+                int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+                closed.Stop();
+                connected = null;
+                modified = null;
+                ftp.Connect("ftp://127.0.0.1:" + port, Globals.User, Globals.Password, c => connected = c);
+                ftp.LastModified("Trivia.xml", d => modified = d);
+                Assert.True(Host.RunUntil(() => connected != null && modified != null));
+                Assert.False(connected);
+                Assert.Equal(DateTime.MinValue, modified);
             }
         }
     }

@@ -59,7 +59,8 @@ namespace Tests
 
         /// <summary>
         /// A model on the device loads with no download unless the server's copy is newer; one
-        /// loaded while its card is out of view stays hidden until the card is seen.
+        /// loaded while its card is out of view stays hidden until the card is seen; a card seen
+        /// while another loads leaves that one's load alone.
         /// </summary>
         [Fact]
         public void DeviceModelLoadsUnlessServerHasNewer()
@@ -75,9 +76,11 @@ namespace Tests
                 File.SetLastWriteTime(seven, new DateTime(2000, 1, 1));
 
                 Card("Tarjeta3").CurrentStatus = TrackableBehaviour.Status.TRACKED;
+                Card("Tarjeta7").CurrentStatus = TrackableBehaviour.Status.TRACKED;
                 Assert.True(Host.RunUntil(() => Shown(Card("Tarjeta3"))));
                 Assert.Equal("device", File.ReadAllText(three));
                 Card("Tarjeta3").CurrentStatus = TrackableBehaviour.Status.NOT_FOUND;
+                Card("Tarjeta7").CurrentStatus = TrackableBehaviour.Status.NOT_FOUND;
 
                 var card = Card("Tarjeta7");
                 card.CurrentStatus = TrackableBehaviour.Status.TRACKED;
@@ -91,8 +94,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Offline with no model: the localized no-connection dialog, popped by Ok and by Escape;
-        /// Escape at the scan layer quits.
+        /// Offline with no model: the localized no-connection dialog, popped by Ok and by Escape; a
+        /// model on the device loads, and a card seen meanwhile waits; Escape at the scan layer quits.
         /// </summary>
         [Fact]
         public void OfflineDialogThenEscapeQuitsAtRoot()
@@ -114,6 +117,18 @@ namespace Tests
             Engine.Frame(0.1f);
             Assert.Equal("ScanView", nav.current.name);
             Assert.False(Engine.quitRequested);
+
+            foreach (string name in new[] { "Tarjeta3", "Tarjeta7" })
+            {
+                string model = Path.Combine(Application.persistentDataPath, "Models", name + ".model");
+                Directory.CreateDirectory(Path.GetDirectoryName(model));
+                File.WriteAllText(model, "device");
+            }
+            card.CurrentStatus = TrackableBehaviour.Status.NOT_FOUND;
+            card.CurrentStatus = TrackableBehaviour.Status.TRACKED;
+            Card("Tarjeta7").CurrentStatus = TrackableBehaviour.Status.TRACKED;
+            Assert.True(Host.RunUntil(() => Shown(card)));
+            Assert.False(Shown(Card("Tarjeta7")));
             Engine.Press(KeyCode.Escape);
             Engine.Frame(0.1f);
             Assert.True(Engine.quitRequested);

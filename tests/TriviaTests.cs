@@ -14,7 +14,8 @@ namespace Tests
     {
         /// <summary>
         /// Card 30 asks its question in the selected language; an answer is marked, locks the
-        /// others and returns to scanning; the next sight asks again with the marks cleared.
+        /// others and returns to scanning; the next sight asks again with the marks cleared; a right
+        /// and a wrong mark show together.
         /// </summary>
         [Fact]
         public void AnswerIsMarkedLockedThenScanReturns()
@@ -45,6 +46,8 @@ namespace Tests
             c.Press();
             b.Press();
             Assert.Equal(new[] { model._pasiveSprite, model._pasiveSprite, model._wrongSprite }, new[] { a.sprite, b.sprite, c.sprite });
+            model.right = 1;
+            Assert.Equal(new[] { model._pasiveSprite, model._rightSprite, model._wrongSprite }, new[] { a.sprite, b.sprite, c.sprite });
             Assert.True(Host.RunUntil(() => nav.current.name == "ScanView"));
         }
     }

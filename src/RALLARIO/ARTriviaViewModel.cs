@@ -149,7 +149,7 @@ namespace RALLARIO
             bindingC.Format += new ConvertEventHandler(CRFormat);
 
             // Each button carries a right binding and a wrong binding on the same sprite property.
-            // Each formatter turns a non-matching index into the passive sprite.
+            // Each formatter turns a button that neither index matches into the passive sprite.
             var bindingW1 = BindingManager.BindControl(_view.ButtonA, "sprite", this, "wrong");
             bindingW1.Format += new ConvertEventHandler(AWFormat);
             var bindingW2 = BindingManager.BindControl(_view.ButtonB, "sprite", this, "wrong");
@@ -198,8 +198,12 @@ namespace RALLARIO
             if (e.DesiredType.Name == "Sprite")
             {
                 Sprite image = _pasiveSprite;
+                // A button that the other index marks keeps that mark, so a right and a wrong
+                // answer can be shown together.
+                if ((right ? _wrong : _right) == n)
+                    image = right ? _wrongSprite : _rightSprite;
                 // The bound value is unboxed as an int. For example, right = 1 gives button B the
-                // right sprite and leaves A and C passive.
+                // right sprite.
                 if ((int)e.Value == n)
                     image = right ? _rightSprite : _wrongSprite;
                 e.Value = image;

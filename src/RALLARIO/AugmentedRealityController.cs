@@ -256,6 +256,10 @@ namespace RALLARIO
                     Debug.Log("enable scan");
                     ShowFooter();
 
+                    // While a load or capture is running nothing new starts, and the current model
+                    // stays the one being loaded.
+                    if (_busy) return;
+
                     Model _model = new Model(_ar_name, _ar_name);
                     _model.parent = parentMarker;
                     _curModel = _model;
@@ -265,14 +269,11 @@ namespace RALLARIO
                     }
 
 
-                    // While a load or capture is running, only the current model reference is
-                    // updated and nothing new starts.
-                    if (_busy) return;
-
                     // A cached model with no connection skips the web check and loads straight
                     // from storage.
                     if (_exists && Application.internetReachability == NetworkReachability.NotReachable)
                     {
+                        _busy = true;
                         OnCompletedCallback(false);
                         return;
                     }

@@ -42,7 +42,7 @@ namespace RALLARIO
             string path = FileHelper.PersistentDataPath(url, false);
             ftp.LastModified(url, (DateTime modified) =>
             {
-                // No date: the server lacks the model; a failed download would answer off the main thread.
+                // No date: the server lacks the model or can't be reached, so the device's copy is all there is.
                 if (modified == DateTime.MinValue)
                 {
                     onCompleted(exists);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Utils.Data {
 	public static class HashtableExtension
@@ -20,12 +21,12 @@ namespace Utils.Data {
 			return int.TryParse( table[key] as string, out rv);
 		}
 		public static float ParseFloat(this Hashtable table, string key ) {
-			// float.Parse and decimal.Parse use the current culture, so "1.5" can fail where the
-			// decimal separator is a comma. A missing key throws.
-			return float.Parse( table[key] as string );
+			// Numbers in data have a dot as decimal separator, whatever the device's culture. A
+			// missing key throws.
+			return float.Parse( table[key] as string, CultureInfo.InvariantCulture );
 		}
 		public static decimal ParseDecimal (this Hashtable table, string key ) {
-			return decimal.Parse( table[key] as string );
+			return decimal.Parse( table[key] as string, CultureInfo.InvariantCulture );
 		}
 		public static string ParseString (this Hashtable table, string key ) {
 			// as-casts give null for a missing key or a value of the wrong type instead of

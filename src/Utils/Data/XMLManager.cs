@@ -32,10 +32,13 @@ namespace Utils.Data
 				/*
 					ps: Aparentemente o Load() não funciona no Android, abaixo uma forma alternativa de solução
                 */
-				xml.XmlResolver = null;
+				XmlDocument doc = new XmlDocument();
+				doc.XmlResolver = null;
 				// Reads the text first and parses it with LoadXml instead of Load, as the note
-				// above says. XmlResolver is cleared so external references are not fetched.
-				xml.LoadXml(File.ReadAllText(path_xml));
+				// above says. XmlResolver is cleared so external references are not fetched. A new
+				// document is parsed so that a failure leaves the open one whole.
+				doc.LoadXml(File.ReadAllText(path_xml));
+				xml = doc;
 				// LastChild is taken as root so that a leading declaration or comment is skipped.
 				// This relies on nothing following the root element.
 				_root = xml.LastChild;

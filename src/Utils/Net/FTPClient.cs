@@ -41,12 +41,12 @@ namespace Utils.Net
             request.onResponse = (o) =>
             {
                 var response = o as FtpWebResponse;
-                Debug.Log("Connected: " + response.StatusDescription);
+                Debug.Log("Connected: " + response?.StatusDescription);
                 // Connected only when the listing's data channel opened (status 125 or 150). Any
-                // other status, including an error response, counts as not connected.
-                connected = response.StatusCode == FtpStatusCode.DataAlreadyOpen || response.StatusCode == FtpStatusCode.OpeningData;
+                // other status, an error response or no response at all counts as not connected.
+                connected = response != null && (response.StatusCode == FtpStatusCode.DataAlreadyOpen || response.StatusCode == FtpStatusCode.OpeningData);
 				if (!connected) {
-					Debug.Log ("Connected: " + response.StatusDescription);
+					Debug.Log ("Connected: " + response?.StatusDescription);
 				}
                 if (onConnected != null) onConnected(connected);
             };
@@ -87,7 +87,9 @@ namespace Utils.Net
             request.onResponse = (o) =>
             {
                 var response = (FtpWebResponse)o;
-                onResponse(response.LastModified);
+                // Only the server's file status (213) carries the date. An error response or none
+                // gives no date, as a missing file does.
+                onResponse(response != null && response.StatusCode == FtpStatusCode.FileStatus ? response.LastModified : DateTime.MinValue);
             };
             Utils.Core.ThreadManager.instance.Add(request);
         }
@@ -134,6 +136,7 @@ namespace Utils.Net
             protected override void OnThreadFinished()
             {
                 if (onResponse != null) onResponse(_response);
+                if (_response != null) _response.Close();
             }
         }
 
@@ -171,18 +174,18 @@ namespace Utils.Net
                 }
                 catch (WebException e)
                 {
-                    // The failed flag makes onComplete run once with false and never again with
-                    // true. The false result is raised from here, not from OnThreadFinished.
+                    // The failed flag makes onComplete run once with false, on the main thread in
+                    // OnThreadFinished.
                     failed = true;
                     Debug.Log("FTPRequest Error: " + e.Message);
-                    if (onComplete != null) onComplete(false);
                 }
             }
 
             protected override void OnThreadFinished()
             {
                 Debug.Log("end Download");
-                if (onComplete != null && !failed) onComplete(true);
+                _client.Dispose();
+                if (onComplete != null) onComplete(!failed);
             }
         }
         /// <summary>

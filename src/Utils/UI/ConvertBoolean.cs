@@ -26,8 +26,7 @@ namespace Utils.UI
                 case "Single":
                 case "Float":
                 case "Double":
-                    // Unboxing needs a boxed float here; a boxed double would throw.
-                    result = (float)source != 0;
+                    result = System.Convert.ToDouble(source) != 0;
                     break;
 
                 case "Boolean":

@@ -22,9 +22,7 @@ namespace Utils.UI
                 case "Single":
                 case "Float":
                 case "Double":
-                    // Unboxing needs a boxed float; a boxed double would throw
-                    // InvalidCastException.
-                    result = (float)source;
+                    result = (float)System.Convert.ToDouble(source);
                     break;
 
                 case "Boolean":
