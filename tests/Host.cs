@@ -39,6 +39,18 @@ namespace Tests
         }
 
         /// <summary>
+        /// A local port that nothing listens on.
+        /// </summary>
+        public static int FreePort()
+        {
+            var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
         /// Runs frames of 0.1 s until the condition holds; false after seconds of real time.
         /// </summary>
         public static bool RunUntil(Func<bool> condition, float seconds = 10)
@@ -125,10 +137,7 @@ namespace Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(dest));
                 File.Copy(file, dest);
             }
-            var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = Host.FreePort();
             _process = Process.Start(new ProcessStartInfo("/usr/bin/python3", string.Format("-m pyftpdlib -i 127.0.0.1 -p {0} -d {1} -u {2} -P {3}", port, Folder, Globals.User, Globals.Password))
             {
                 RedirectStandardError = true,

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using RALLARIO;
 using Utils.Net;
@@ -52,13 +50,9 @@ namespace Tests
                 Assert.True(Host.RunUntil(() => connected != null));
                 Assert.False(connected);
 
-                var closed = new TcpListener(IPAddress.Loopback, 0);
-                closed.Start();
-                int port = ((IPEndPoint)closed.LocalEndpoint).Port;
-                closed.Stop();
                 connected = null;
                 modified = null;
-                ftp.Connect("ftp://127.0.0.1:" + port, Globals.User, Globals.Password, c => connected = c);
+                ftp.Connect("ftp://127.0.0.1:" + Host.FreePort(), Globals.User, Globals.Password, c => connected = c);
                 ftp.LastModified("Trivia.xml", d => modified = d);
                 Assert.True(Host.RunUntil(() => connected != null && modified != null));
                 Assert.False(connected);
