@@ -1,6 +1,5 @@
 using UnityEngine;
 using Xunit;
-using Line = Utils.Math.Rect;
 
 namespace Tests
 {
@@ -18,12 +17,12 @@ namespace Tests
         {
             Assert.Equal(2f, Utils.Math.FitMultiplier(100, 50, 300, 100));
             Assert.Equal(0.5f, Utils.Math.FitMultiplier(800, 400, 400, 600));
-            var rising = new Line(0, 0, 2, 4);
-            var falling = new Line(new Vector2(0, 3), new Vector3(3, 0, 9));
+            var rising = new Utils.Math.Line(0, 0, 2, 4);
+            var falling = new Utils.Math.Line(new Vector2(0, 3), new Vector3(3, 0, 9));
             Assert.Equal(new Vector2(1, 2), Utils.Math.Intersection(rising, falling));
             Utils.Math.Intersection(falling, rising, out Vector2 point);
             Assert.Equal(new Vector2(1, 2), point);
-            Assert.False(float.IsFinite(Utils.Math.Intersection(rising, new Line(0, 1, 1, 3)).x));
+            Assert.False(float.IsFinite(Utils.Math.Intersection(rising, new Utils.Math.Line(0, 1, 1, 3)).x));
         }
     }
 }

@@ -8,9 +8,9 @@ namespace Utils{
 		/// <summary>
 		/// Representação de uma Reta
 		/// </summary>
-		public class Rect {
+		public class Line {
 
-			public Rect(){}
+			public Line(){}
 			/// <summary>
 			/// Instancia uma Representação de reta atraves de dois pontos
 			/// </summary>
@@ -18,7 +18,7 @@ namespace Utils{
 			/// <param name="y0">Coordenada Y do ponto 1</param>
 			/// <param name="x1">Coordenada X do ponto 2</param>
 			/// <param name="y1">Coordenada Y do ponto 2</param>
-			public Rect(float x0, float y0, float x1, float y1){
+			public Line(float x0, float y0, float x1, float y1){
 				Set(x0, y0, x1, y1);
 			}
 
@@ -27,7 +27,7 @@ namespace Utils{
 			/// </summary>
 			/// <param name="p0">Origem da reta</param>
 			/// <param name="p1">Extremidade da reta</param>
-			public Rect(Vector2 p0, Vector3 p1){
+			public Line(Vector2 p0, Vector3 p1){
 				// Only x and y of p1 are used; z is ignored.
 				Set (p0.x, p0.y, p1.x, p1.y);
 			}
@@ -82,7 +82,7 @@ namespace Utils{
 		/// <returns>Ponto de intercepção das duas retas</returns>
 		/// <param name="r0">Representação da reta 1</param>
 		/// <param name="r1">Representação da reta 2</param>
-		public static Vector2 Intersection(Rect r0, Rect r1){
+		public static Vector2 Intersection(Line r0, Line r1){
 			// Parallel lines (equal m) divide by zero in float, giving infinity or NaN rather than
 			// an exception. Example: y = 2x and y = -x + 3 give x = 3/3 = 1, y = 2.
 			float _x = (r1.b - r0.b) / (r0.m - r1.m);
@@ -96,7 +96,7 @@ namespace Utils{
 		/// <param name="r0">Representação da reta 1</param>
 		/// <param name="r1">Representação da reta 2</param>
 		/// <param name="_v">Saída do resultado</param>
-		public static void Intersection(Rect r0, Rect r1, out Vector2 _v){
+		public static void Intersection(Line r0, Line r1, out Vector2 _v){
 			float _x = (r1.b - r0.b) / (r0.m - r1.m);
 			_v.x = _x;
 			_v.y = _x * r0.m + r0.b;
