@@ -9,13 +9,13 @@ namespace Utils.UI
         }
 
         /// <summary>
-        /// The switch is on the source type's name, passed as destType; any other type name throws.
+        /// The switch is on the source type's name; any other type name throws.
         /// </summary>
-        public object Convert(object source, Type destType)
+        public object Convert(object source, Type sourceType)
         {
             bool result = false;
 
-            switch (destType.Name)
+            switch (sourceType.Name)
             {
                 case "String":
                     // Case-insensitive: "True" and "TRUE" give true, and any other text gives
@@ -38,7 +38,7 @@ namespace Utils.UI
                     break;
 
                 default:
-                    throw new ExecutionEngineException("Could no convert " + destType.Name + " to Boolean.");
+                    throw new ExecutionEngineException("Could no convert " + sourceType.Name + " to Boolean.");
             }
 
             return result;

@@ -8,12 +8,12 @@ namespace Utils.UI
         {            
         }
 
-        public object Convert(object source, Type destType)
+        public object Convert(object source, Type sourceType)
         {
             // Unparsable text leaves result at zero, since TryParse writes zero on failure.
             float result = 0;
 
-            switch (destType.Name)
+            switch (sourceType.Name)
             {
                 case "String":
                     Single.TryParse((string)source, out result);
@@ -35,7 +35,7 @@ namespace Utils.UI
                     break;
 
                 default:
-                    throw new ExecutionEngineException("Could no convert " + destType.Name + " to Float.");
+                    throw new ExecutionEngineException("Could no convert " + sourceType.Name + " to Float.");
             }
 
             return result;

@@ -8,12 +8,12 @@ namespace Utils.UI
         {            
         }
 
-        public object Convert(object source, Type destType)
+        public object Convert(object source, Type sourceType)
         {
             // Unparsable or empty text gives zero instead of throwing.
             int result = 0;
 
-            switch (destType.Name)
+            switch (sourceType.Name)
             {
                 case "String":
                     Int32.TryParse((string)source, out result);
@@ -34,7 +34,7 @@ namespace Utils.UI
                     break;
 
                 default:
-                    throw new ExecutionEngineException("Could no convert " + destType.Name + " to Integer.");
+                    throw new ExecutionEngineException("Could no convert " + sourceType.Name + " to Integer.");
             }
             // ConvertBack always returns null, so this converter is one-way.
             return result;

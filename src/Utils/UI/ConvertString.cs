@@ -8,7 +8,7 @@ namespace Utils.UI
         {            
         }
 
-        public object Convert(object source, Type destType)
+        public object Convert(object source, Type sourceType)
         {
             // Null passes through as null rather than as an empty string.
             if (source == null)

@@ -5,11 +5,11 @@ namespace Utils.UI
     public delegate void ConvertEventHandler(object sender, ConvertEventArgs e);
 
     /// <summary>
-    /// Converts a value to the converter's own type; destType is the source value's type.
+    /// Converts a value of sourceType to the converter's own type.
     /// </summary>
     public interface IConvert
     {
-        object Convert(object source, Type destType);
+        object Convert(object source, Type sourceType);
 
         object ConvertBack(object source, Type destType);
     }
