@@ -57,7 +57,7 @@ namespace RALLARIO
             Vuforia.VuforiaAbstractBehaviour vuforiaBehaviours = (Vuforia.VuforiaAbstractBehaviour)GameObject.FindObjectOfType(typeof(Vuforia.VuforiaAbstractBehaviour));
             if (vuforiaBehaviours)
             {
-                vuforiaBehaviours.RegisterVuforiaStartedCallback(new System.Action(LoadDataSet));
+                vuforiaBehaviours.RegisterVuforiaStartedCallback(LoadDataSet);
             }
         }
         private void LoadDataSet()
@@ -168,8 +168,8 @@ namespace RALLARIO
         {
             if (_curModel != null)
             {
-                ((_curModel as Model).parent).GetComponent<TFTrackableEventHandler>().ContentLoaded = true;
-                ((_curModel as Model).parent).GetComponent<TFTrackableEventHandler>().ShowContent();
+                (_curModel as Model).parent.GetComponent<TFTrackableEventHandler>().ContentLoaded = true;
+                (_curModel as Model).parent.GetComponent<TFTrackableEventHandler>().ShowContent();
             }
 
             if (_modelActive && null != _viewModelScan)
@@ -181,31 +181,30 @@ namespace RALLARIO
         }
 
 
-        private void OnCompletedCallback(bool cancelled)
+        private void OnCompletedCallback(bool success)
         {
-            // A true argument is logged as success, and the model is loaded from storage whatever
-            // the outcome.
-            Debug.Log(string.Format("Download {0}", (cancelled) ? "SUCCEDED" : "FAILED"));
+            // The model is loaded from storage whatever the outcome.
+            Debug.Log(string.Format("Download {0}", success ? "SUCCEDED" : "FAILED"));
             _viewModelScan.downloading = false;
             if (_curModel != null)
             {
-                _coroutine = StartCoroutine((_curModel as Model).LoadFromSDCard(Application.persistentDataPath, null, OnLoadCompleted));
+                _coroutine = StartCoroutine(_curModel.LoadFromSDCard(Application.persistentDataPath, null, OnLoadCompleted));
             }
         }
 
         private void OnProgressCallback(float obj)
         {
-            Debug.Log(string.Format("Downloading File: {0} ({1})", (_curModel as Model).PublicName, obj));
+            Debug.Log(string.Format("Downloading File: {0} ({1})", _curModel.PublicName, obj));
         }
 
-        void OnMarkerDetect(TFTrackableEventHandler _hander)
+        void OnMarkerDetect(TFTrackableEventHandler _trackableHandler)
         {
             // Detections are ignored unless the scan view is on top, so cards seen behind a dialog
             // or quiz do nothing.
             if (_handler.current.name == "ScanView")
             {
-                _ar_name = _hander.TrackableBehaviour.TrackableName;
-                parentMarker = _hander.CachedTransform;
+                _ar_name = _trackableHandler.TrackableBehaviour.TrackableName;
+                parentMarker = _trackableHandler.CachedTransform;
                 _modelActive = true;
                 string _strippedName = _ar_name.Replace("Tarjeta", string.Empty);
                 int _numTarjeta;
@@ -236,9 +235,9 @@ namespace RALLARIO
                 {
                     // Content already loaded for this marker is only re-shown, with no new
                     // download.
-                    if ((_hander as TFTrackableEventHandler).ContentLoaded == true)
+                    if (_trackableHandler.ContentLoaded == true)
                     {
-                        (_hander as TFTrackableEventHandler).ShowContent();
+                        _trackableHandler.ShowContent();
                         return;
                     }
                     _footerEnabled = false;
@@ -314,7 +313,7 @@ namespace RALLARIO
         /// <summary>
         /// Losing the marker switches scanning off until the marker is found again.
         /// </summary>
-        void OnMarkerLost(TFTrackableEventHandler _hander)
+        void OnMarkerLost(TFTrackableEventHandler _trackableHandler)
         {
             HideFooter();
             _modelActive = false;
