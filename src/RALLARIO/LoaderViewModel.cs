@@ -118,10 +118,10 @@ namespace RALLARIO
             BindingManager.BindControl(_view.SliderLoader, "value", this, "load");
             // steps feeds two slider properties: whether values snap to whole numbers, and the
             // maximum value.
-            var bindingMax = BindingManager.BindControl(_view.SliderLoader, "wholeNumbers", this, "steps");
-            bindingMax.Format += new ConvertEventHandler(stepNumber_Format);            
-            var bindingSteps = BindingManager.BindControl(_view.SliderLoader, "maxValue", this, "steps");
-            bindingSteps.Format += new ConvertEventHandler(stepMax_Format);
+            var bindingWholeNumbers = BindingManager.BindControl(_view.SliderLoader, "wholeNumbers", this, "steps");
+            bindingWholeNumbers.Format += new ConvertEventHandler(stepNumber_Format);            
+            var bindingMax = BindingManager.BindControl(_view.SliderLoader, "maxValue", this, "steps");
+            bindingMax.Format += new ConvertEventHandler(stepMax_Format);
             BindingManager.BindControl(_view.SliderLoader, "isVisible", this, "loadingBarEnabled"); 
 
             // BIND TEXT...

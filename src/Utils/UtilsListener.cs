@@ -34,12 +34,12 @@ namespace Utils
             }
         }   
 
-		public void OnLoadImageCompleted(string pth)
+		public void OnLoadImageCompleted(string path)
 		{
 			UnityEngine.Debug.Log("OnLoadImageCompleted");
 			if (onOpenGalleryCompleted != null)
 			{
-				onOpenGalleryCompleted(pth);
+				onOpenGalleryCompleted(path);
 			}
 		}   
 

@@ -10,7 +10,7 @@ namespace Utils.Media.Internal
             Debug.Log("Opening Gallery");
         }
 
-        public void SaveToGallery(Texture2D picture, string withNane = "")
+        public void SaveToGallery(Texture2D picture, string withName = "")
         {
             // Writes under a relative Gallery folder. The hh pattern is a 12-hour clock.
             // Completion is reported right after the write.
