@@ -74,9 +74,9 @@ namespace RALLARIO
 
             // The scan command checks CanScan, so taps during a capture or download are rejected.
             _commandScan = new RelayCommand(_controller.OnScan, _controller.CanScan);
-            BindingManager.BindCommand((_view.ButtonScan.onClick), _commandScan);
+            BindingManager.BindCommand(_view.ButtonScan.onClick, _commandScan);
             _commandBack = new RelayCommand(_controller.OnReturn);
-            BindingManager.BindCommand((_view.ButtonBack.onClick), _commandBack);
+            BindingManager.BindCommand(_view.ButtonBack.onClick, _commandBack);
         }
 
         void ibSpinner_Format(object sender, ConvertEventArgs e)

@@ -159,15 +159,15 @@ namespace RALLARIO
                 if (image != null)
                 {
                     // GET WIDTH AND HEIGHT OF IMAGE...
-                    float width = (float)image.width;
-                    float height = (float)image.height;
+                    float width = image.width;
+                    float height = image.height;
                     
                     // OBTAIN PARENT FRAME...
                     RectTransform frame = _view.Frame.transform.GetComponent<RectTransform>();
                     // ADAPT IMAGE TO FRAME...
                     float sizeFilter = Utils.Math.FitMultiplier(width, height, frame.rect.width, frame.rect.height);
                     // CALCULATE FINAL SIZE...
-                    Vector2 size = new Vector2((float)(width * sizeFilter), (float)(height * sizeFilter));
+                    Vector2 size = new Vector2(width * sizeFilter, height * sizeFilter);
 
                     // APPLY CHANGES...
                     _view.ImagePhoto.rectTransform.sizeDelta = size;
