@@ -10,7 +10,7 @@ using Refused = com.utils.nativeLib.features.permissions.PermissionHandler;
 namespace Tests
 {
     /// <summary>
-    /// Issue 5: LanguageBehaviour and HomeController in the "Home_new" scene.
+    /// LanguageBehaviour and HomeController in the "Home_new" scene.
     /// </summary>
     public class HomeTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 6: AugmentedRealityController with WebHelper and Model in the "AR" scene.
+    /// AugmentedRealityController with WebHelper and Model in the "AR" scene.
     /// </summary>
     public class ScanTests
     {

@@ -11,7 +11,7 @@ using Button = RALLARIO.ARSocialController.EButtonType;
 namespace Tests
 {
     /// <summary>
-    /// Issue 8: the snapshot and ARSocialController in the "AR" scene.
+    /// The snapshot and ARSocialController in the "AR" scene.
     /// </summary>
     public class SocialTests
     {

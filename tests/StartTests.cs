@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 4: PreLoader and ContentController in the "Loader" scene.
+    /// PreLoader and ContentController in the "Loader" scene.
     /// </summary>
     public class StartTests
     {

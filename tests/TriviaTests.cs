@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 7: ARTriviaController in the "AR" scene.
+    /// ARTriviaController in the "AR" scene.
     /// </summary>
     public class TriviaTests
     {
