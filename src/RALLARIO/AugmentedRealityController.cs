@@ -268,16 +268,16 @@ namespace RALLARIO
                     }
 
 
+                    _busy = true;
+
                     // A cached model with no connection skips the web check and loads straight
                     // from storage.
                     if (_exists && Application.internetReachability == NetworkReachability.NotReachable)
                     {
-                        _busy = true;
                         OnCompletedCallback(false);
                         return;
                     }
 
-                    _busy = true;
                     _viewModelScan.downloading = true;
 
                     WebHelper.Instance.CheckDownloadModel(_exists, _url, OnCompletedCallback, OnProgressCallback);
